@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own; both Unity callbacks are empty.
+/// </summary>
+public class SortingLayerExposed : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+        
+    }
+}
