@@ -166,12 +166,14 @@ public class LevelSelction : BaseMenu {
 			this.buttonNext.SetActive (true);
 			this.buttonBack.SetActive (true);
 			this.bg.GetComponent<ProceduralColorSwitcher> ().AnimateColor (1);
+			this.DinoNormalFlip ();
 		} else if (count == 1) {
 			count = count+1;
 			this.wheelTween.GetComponents<TweenRotation> () [1].PlayForward ();
 			this.wheenTweenReal.GetComponents<TweenRotation> () [1].PlayForward ();
 			this.bg.GetComponent<ProceduralColorSwitcher> ().AnimateColor (2);
 			this.buttonNext.SetActive (false);
+			this.DinoNormalFlip ();
 			this.buttonBack.SetActive (true);
 		}
     }
@@ -190,6 +192,7 @@ public class LevelSelction : BaseMenu {
 				this.buttonNext.SetActive (true);
 				this.buttonBack.SetActive (true);
 				this.bg.GetComponent<ProceduralColorSwitcher> ().AnimateColor (1);
+				this.DinoReturnFlip ();
 			} else if (count == 1) {
 				count = count-1;
 				this.wheelTween.GetComponents<TweenRotation> () [0].PlayReverse ();
@@ -197,6 +200,7 @@ public class LevelSelction : BaseMenu {
 				this.buttonBack.SetActive (false);
 				this.buttonNext.SetActive (true);
 				this.bg.GetComponent<ProceduralColorSwitcher> ().AnimateColor (0);
+				this.DinoReturnFlip ();
 			} 
     }
 

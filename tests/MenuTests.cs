@@ -82,6 +82,7 @@ public class MenuTests : Play
         Assert.Equal("backGrounds3", SoundManager.Instance.Looper.clip.name);
         Assert.Equal((1, true, true), (wheel.count, wheel.buttonNext.activeSelf, wheel.buttonBack.activeSelf));
         Do("OnNextButtonPress", "wait 1.1");
+        Assert.Equal(-0.866f, (wheel.dino.transform.localRotation * new Vector3(1, 0, 0)).y, 3);
         Assert.Equal((2, false, true), (wheel.count, wheel.buttonNext.activeSelf, wheel.buttonBack.activeSelf));
         Assert.Equal(ProceduralColorSwitcher.eColorState.Color3, colours.currColorState);
         Vector3 turned = wheel.wheelTween.transform.localRotation * new Vector3(1, 0, 0);
@@ -90,6 +91,7 @@ public class MenuTests : Play
         Assert.Equal((0, true, false), (wheel.count, wheel.buttonNext.activeSelf, wheel.buttonBack.activeSelf));
         Assert.Equal(ProceduralColorSwitcher.eColorState.Color1, colours.currColorState);
         Assert.Equal(Quaternion.identity, wheel.wheelTween.transform.localRotation);
+        Assert.Equal(0.866f, (wheel.dino.transform.localRotation * new Vector3(1, 0, 0)).y, 3);
     }
 
     [Fact]
