@@ -49,7 +49,9 @@ public static class Program
                 Console.WriteLine(shown == null ? "No " + words[1] : words[1] + (shown.activeInHierarchy ? " is active " : " is inactive ") + shown.GetComponent<Text>()?.text);
                 return;
             case "back":
+                // The key is seen in the next frame; a menu it opens starts in the one after.
                 Engine.PressBack();
+                Engine.Run(1 / 60f);
                 break;
             case "touch":
                 Touch(words[1]);
