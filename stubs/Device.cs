@@ -83,13 +83,12 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { }
     }
 
+    /// <summary>Nothing is drawn here, so there is nothing to play.</summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        public void Play() { }
 
-        public void Play() { isPlaying = true; }
-
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
     }
 
     public class Collider2D : Behaviour { }

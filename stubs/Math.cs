@@ -42,8 +42,6 @@ namespace UnityEngine
         {
             return a + (b - a) * Math.Clamp(t, 0, 1);
         }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion
