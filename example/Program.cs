@@ -34,7 +34,7 @@ public static class Program
 
     /// <summary>
     /// wait N, back, touch coin, touch hit, show NAME, or the name of a public method of the top
-    /// menu: a tap on its button. All but wait and show are followed by one frame.
+    /// menu: a tap on its button. All but wait and show are followed by one frame, back by two.
     /// </summary>
     public static void Play(string line)
     {
