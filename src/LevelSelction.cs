@@ -52,8 +52,8 @@ public class LevelSelction : BaseMenu {
         int coins = PlayerPrefs.GetInt("CurrentAgeCoins");
         int score = PlayerPrefs.GetInt("CurrentAgeScore");
 
-        // The stone age unlocks at 3000 coins, at a score of 150, or when ads were removed.
-        if ( coins >= 3000 || score >= 150 || AdManager.Instance.RemoveAds )
+        // The stone age unlocks once, at 3000 coins, at a score of 150, or when ads were removed.
+        if ( PlayerPrefs.GetInt("StoneAgeUnlock") == 0 && (coins >= 3000 || score >= 150 || AdManager.Instance.RemoveAds) )
         {
             PlayerPrefs.SetInt("StoneAgeUnlock", 1);           
         }
@@ -78,7 +78,7 @@ public class LevelSelction : BaseMenu {
         this.lockStoneAge.SetActive(false);
     }
 
-    coinsText.text = coins.ToString();
+    coinsText.text = PlayerPrefs.GetInt("CurrentAgeCoins").ToString();
 }
 
 

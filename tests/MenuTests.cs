@@ -110,6 +110,7 @@ public class MenuTests : Play
 
     [Theory]
     [InlineData("CurrentAgeCoins", 3000, 0)]
+    [InlineData("CurrentAgeCoins", 6500, 3500)]
     [InlineData("CurrentAgeScore", 150, 20)]
     [InlineData("RA", 1, 20)]
     public void TheStoneAgeOpensForGoodAndTakesCoinsOnlyForThem(string key, int value, int coinsLeft)
@@ -118,6 +119,7 @@ public class MenuTests : Play
         PlayerPrefs.SetInt(key, value);
         Start();
         ToLevelSelection();
+        Assert.Equal(PlayerPrefs.GetInt("CurrentAgeCoins").ToString(), Top<LevelSelction>().coinsText.text);
         PlayerPrefs.SetInt("CurrentAgeScore", 0);
         PlayerPrefs.SetInt("RA", 0);
         Do("back");
