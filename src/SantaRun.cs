@@ -89,9 +89,12 @@ public class SantaRun : BaseMenu {
         PlayerPrefs.SetInt("CurrentAgeScore",0);
         PlayerPrefs.Save();
         gameScore.text = "" + PlayerPrefs.GetInt("CurrentAgeScore");
-        // Holds parallax speeds across a pause; its size of 3 means the parallax array must hold
-        // no more than three entries or pausing will index past the end.
+        // Holds parallax speeds across a pause or a revive, starting with the scene's; its size of
+        // 3 means the parallax array must hold no more than three entries.
         parallaxSpeedArray = new float[3];
+        for (int i = 0; i < parallax.Length; i++) {
+            parallaxSpeedArray[i] = parallax[i].GetComponent<bgParalax>().speed;
+        }
         // Staggered start times of 0.5, 0.3 and 0.1 s keep the three texts out of phase; each then
         // loops with a 0.65 s show and 0.65 s hide period.
         Invoke("HoOneActivate",0.5f);
@@ -468,8 +471,8 @@ public class SantaRun : BaseMenu {
         PausePopUp.SetActive(true);
     }
      /// <summary>
-     /// Resume restores parallax speeds from the values saved at pause; calling it without a prior
-     /// pause writes whatever the array holds, zeros at first.
+     /// Resume restores parallax speeds from the values saved at pause; without a prior pause,
+     /// such as after a revive, they are the speeds the level started with.
      /// </summary>
      public void OnResumeButtonPress() {
         PausePopUp.SetActive(false);

@@ -89,9 +89,12 @@ public class SantaRunOne : BaseMenu {
 
 		scoreCounter = 0;
 
-		// Pause stores one speed per parallax entry here, so parallax must not hold more than
-		// three items.
+		// Pause stores one speed per parallax entry here, starting with the scene's, so parallax
+		// must not hold more than three items.
 		parallaxSpeedArray = new float[3];
+		for(int i=0;i<parallax.Length;i++){
+			parallaxSpeedArray[i] = parallax[i].GetComponent<bgParalax>().speed;
+		}
 
 	}
 
@@ -415,8 +418,8 @@ public class SantaRunOne : BaseMenu {
 		PausePopUp.SetActive(false);
 		Singleton<SoundManager>.Instance.OneShotvolumeUp();
 		Singleton<SoundManager>.Instance.PlayOneShotSFX(Singleton<SoundManager>.Instance.clicks);
-		// The restore reads parallaxSpeedArray, so it matches the live speeds only after a pause
-		// has filled the array.
+		// The restore reads parallaxSpeedArray: the speeds saved by a pause, else those the level
+		// started with.
 		Time.timeScale = 1;
 
 		for(int i=0;i<parallax.Length;i++){

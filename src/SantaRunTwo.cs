@@ -87,8 +87,12 @@ public class SantaRunTwo : BaseMenu {
 
 		scoreCounter = 0;
 
-		// Holds one saved parallax speed, so parallax must have at most one entry.
+		// Holds one saved parallax speed, starting with the scene's, so parallax must have at most
+		// one entry.
 		parallaxSpeedArray = new float[1];
+		for(int i=0;i<parallax.Length;i++){
+			parallaxSpeedArray[i] = parallax[i].GetComponent<bgParalax>().speed;
+		}
 
 	}
 
@@ -387,8 +391,8 @@ public class SantaRunTwo : BaseMenu {
 		Time.timeScale = 1;
 
 		for(int i=0;i<parallax.Length;i++){
-			// Restores the speed saved by Pause. Without an earlier pause, the value written is
-			// whatever parallaxSpeedArray already holds.
+			// Restores the speed saved by Pause. Without an earlier pause, it is the speed the
+			// level started with.
 			parallax[i].GetComponent<bgParalax>().speed = parallaxSpeedArray[i];
 		}
 	}

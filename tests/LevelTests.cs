@@ -100,17 +100,20 @@ public class LevelTests : Play
         Assert.Equal(50, GameManager.Instance.HighScore);
     }
 
-    [Fact]
-    public void SaveMeRevivesWithOneHeartOncePerRun()
+    [Theory]
+    [InlineData("OnCurrentAgeClick")]
+    [InlineData("OnStoneAgeClick")]
+    [InlineData("OnFutureAgeClick")]
+    public void SaveMeRevivesWithOneHeartOncePerRun(string tap)
     {
-        Enter();
+        Enter(tap);
         LoseAllHearts();
         Do("OnButtonRewardedPress", "wait 5");
         Assert.True(level.extraLifePopUp.activeSelf);
         Assert.False(santa.GameOverPopUp.activeSelf);
         Do("OnExtraLifeOkayButtonPressed");
         Assert.True(santa.heartArray[0].transform.Find("life").gameObject.activeSelf);
-        Assert.Equal((1, 1f), (GameManager.Instance.LifeCount, Time.timeScale));
+        Assert.Equal((1, 1f, 5f), (GameManager.Instance.LifeCount, Time.timeScale, santa.parallax[0].GetComponent<bgParalax>().speed));
         Do("wait 3.6", "touch hit");
         Assert.Equal((false, true), (santa.SaveMePopUp.activeSelf, santa.GameOverPopUp.activeSelf));
     }
