@@ -383,7 +383,8 @@ public class SantaRunOne : BaseMenu {
 		GameOverPopUp.SetActive(false);
 		Time.timeScale = 1;
 		// Popping and then pushing the same state rebuilds the level, so Awake and Start reset
-		// lives and score again.
+		// lives and score again; the new run gets its save-me back.
+		Singleton<GameManager>.Instance.saveMeCounter = 0;
 		Singleton<MenuManager>.Instance.PopMenu();
 		Singleton<MenuManager>.Instance.PushMenu (GameManager.GameState.SantaRunOne);
 	}

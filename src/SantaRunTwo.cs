@@ -352,7 +352,9 @@ public class SantaRunTwo : BaseMenu {
 		Debug.Log("OnReplay Button Press");
 		GameOverPopUp.SetActive(false);
 		Time.timeScale = 1;
-		// Popping and then pushing the same state rebuilds this level, resetting lives and score.
+		// Popping and then pushing the same state rebuilds this level, resetting lives and score;
+		// the new run gets its save-me back.
+		Singleton<GameManager>.Instance.saveMeCounter = 0;
 		Singleton<MenuManager>.Instance.PopMenu();
 		Singleton<MenuManager>.Instance.PushMenu (GameManager.GameState.SantaRunTwo);
 

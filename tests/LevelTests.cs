@@ -165,10 +165,14 @@ public class LevelTests : Play
     public void ReplayRebuildsTheLevel(string tap)
     {
         Enter(tap);
-        Do("wait 11", "touch hit", "OnReplayButtonPress", "wait 0.1");
+        Do("wait 11");
+        LoseAllHearts();
+        Do("OnButtonRewardedPress", "OnReplayButtonPress", "wait 0.1");
         BaseMenu replayed = Program.Top;
         Assert.NotSame(level, replayed);
         Assert.Equal(new[] { State.StartScene, State.LoadingScreen, State.LevelSelection, replayed.state }, Open());
         Assert.Equal(("0", 3), (((dynamic)replayed).gameScore.text, GameManager.Instance.LifeCount));
+        LoseAllHearts();
+        Assert.True(((GameObject)((dynamic)replayed).santa).GetComponent<SantaHit>().SaveMePopUp.activeSelf);
     }
 }
