@@ -115,12 +115,12 @@ public class SantaRun : BaseMenu {
         lastLocation = playerRigParts[0].transform.position;
         foreach (GameObject part in playerRigParts) {
             if (part != playerRigParts[0]) {
-                Vector2 temp = new Vector2(lastLocation.x - 1.5f, lastLocation.y);
+                Vector2 target = new Vector2(lastLocation.x - 1.5f, lastLocation.y);
                 lastLocation = part.transform.position;
                 // The Lerp factor 8 * deltaTime at 60 fps is about 0.13, so each part covers
                 // roughly an eighth of the remaining gap per frame; a frame slower than 1/8 s
                 // makes the factor exceed 1, and Lerp clamps it to a full snap.
-                part.transform.position = Vector3.Lerp(part.transform.position, temp, 8.0f*Time.deltaTime);
+                part.transform.position = Vector3.Lerp(part.transform.position, target, 8.0f*Time.deltaTime);
             }
         }
 

@@ -164,12 +164,12 @@ public class SantaRunOne : BaseMenu {
 
 			if(go != playerRigParts[0]){
 
-				Vector2 distance = new Vector2(lastLocation.x - 1.5f, lastLocation.y);
+				Vector2 target = new Vector2(lastLocation.x - 1.5f, lastLocation.y);
 
 				// The old position is read before this part moves, so the next part follows where
 				// this one was.
 				lastLocation = go.transform.position;
-				go.transform.position = Vector3.Lerp(go.transform.position, distance, 8f * Time.deltaTime);
+				go.transform.position = Vector3.Lerp(go.transform.position, target, 8f * Time.deltaTime);
 
 			}
 
