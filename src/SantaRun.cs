@@ -221,23 +221,23 @@ public class SantaRun : BaseMenu {
     /// so ones collected on a previous pass come back before the wave replays.
     /// </summary>
     public void ObsticalOneGenerator() {
-        int ObsticalOne = Random.Range(0,3);
-        int ObsticalTwo = Random.Range(0,3);
-        int ObsticalThree = Random.Range(0,3);
+        int oneIndex = Random.Range(0,3);
+        int threeIndex = Random.Range(0,3);
+        int twoIndex = Random.Range(0,3);
         int tree = Random.Range(0,2);
         if (tree == 0) {
-            One_O.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_O.GetComponent<Image>().sprite = treeObtions[ObsticalThree];
-            Three_O.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_O.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_O.GetComponent<Image>().sprite = treeObtions[twoIndex];
+            Three_O.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_O.GetComponent<Image>().SetNativeSize();
             Two_O.GetComponent<Image>().SetNativeSize();
             Three_O.GetComponent<Image>().SetNativeSize();
         }
         else {
-            One_O.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_O.GetComponent<Image>().sprite = townsObtions[ObsticalThree];
-            Three_O.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_O.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_O.GetComponent<Image>().sprite = townsObtions[twoIndex];
+            Three_O.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_O.GetComponent<Image>().SetNativeSize();
             Two_O.GetComponent<Image>().SetNativeSize();
@@ -250,51 +250,51 @@ public class SantaRun : BaseMenu {
     }
 
     public void ObsticalTwoGenerator() {
-        int ObsticalOne = Random.Range(0,3);
-        int ObsticalTwo = Random.Range(0,3);
-        int ObsticalThree = Random.Range(0,3);
+        int oneIndex = Random.Range(0,3);
+        int threeIndex = Random.Range(0,3);
+        int twoIndex = Random.Range(0,3);
         // Five equally likely slot layouts mixing town and tree sprites for the three slots.
         int townRailway = Random.Range(0,5);
         if (townRailway == 0) {
-            One_T.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_T.GetComponent<Image>().sprite = treeObtions[ObsticalThree];
-            Three_T.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_T.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_T.GetComponent<Image>().sprite = treeObtions[twoIndex];
+            Three_T.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_T.GetComponent<Image>().SetNativeSize();
             Two_T.GetComponent<Image>().SetNativeSize();
             Three_T.GetComponent<Image>().SetNativeSize();
         }
         else if (townRailway == 1) {
-            One_T.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_T.GetComponent<Image>().sprite = townsObtions[ObsticalThree];
-            Three_T.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_T.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_T.GetComponent<Image>().sprite = townsObtions[twoIndex];
+            Three_T.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_T.GetComponent<Image>().SetNativeSize();
             Two_T.GetComponent<Image>().SetNativeSize();
             Three_T.GetComponent<Image>().SetNativeSize();
         }
         else if(townRailway == 2) {
-            One_T.GetComponent<Image>().sprite = treeObtions[ObsticalOne];
-            Two_T.GetComponent<Image>().sprite = treeObtions[ObsticalThree];
-            Three_T.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_T.GetComponent<Image>().sprite = treeObtions[oneIndex];
+            Two_T.GetComponent<Image>().sprite = treeObtions[twoIndex];
+            Three_T.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_T.GetComponent<Image>().SetNativeSize();
             Two_T.GetComponent<Image>().SetNativeSize();
             Three_T.GetComponent<Image>().SetNativeSize();
         }
         else if (townRailway == 3) {
-            One_T.GetComponent<Image>().sprite = treeObtions[ObsticalOne];
-            Two_T.GetComponent<Image>().sprite = treeObtions[ObsticalThree];
-            Three_T.GetComponent<Image>().sprite = treeObtions[ObsticalTwo];
+            One_T.GetComponent<Image>().sprite = treeObtions[oneIndex];
+            Two_T.GetComponent<Image>().sprite = treeObtions[twoIndex];
+            Three_T.GetComponent<Image>().sprite = treeObtions[threeIndex];
 
             One_T.GetComponent<Image>().SetNativeSize();
             Two_T.GetComponent<Image>().SetNativeSize();
             Three_T.GetComponent<Image>().SetNativeSize();
         }
         else if (townRailway == 4) {
-            One_T.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_T.GetComponent<Image>().sprite = treeObtions[ObsticalThree];
-            Three_T.GetComponent<Image>().sprite = treeObtions[ObsticalTwo];
+            One_T.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_T.GetComponent<Image>().sprite = treeObtions[twoIndex];
+            Three_T.GetComponent<Image>().sprite = treeObtions[threeIndex];
 
             One_T.GetComponent<Image>().SetNativeSize();
             Two_T.GetComponent<Image>().SetNativeSize();
@@ -308,23 +308,23 @@ public class SantaRun : BaseMenu {
         Singleton<SoundManager>.Instance.RandomohHoWatchOut();     
     }
     public void ObsticalThreeGenerator() {
-        int ObsticalOne = Random.Range(0,3);
-        int ObsticalTwo = Random.Range(0,3);
-        int ObsticalThree = Random.Range(0,3);
+        int oneIndex = Random.Range(0,3);
+        int threeIndex = Random.Range(0,3);
+        int twoIndex = Random.Range(0,3);
         int tree = Random.Range(0,2);
         if (tree == 0) {
-            One_U.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_U.GetComponent<Image>().sprite = treeObtions[ObsticalThree];
-            Three_U.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_U.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_U.GetComponent<Image>().sprite = treeObtions[twoIndex];
+            Three_U.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_U.GetComponent<Image>().SetNativeSize();
             Two_U.GetComponent<Image>().SetNativeSize();
             Three_U.GetComponent<Image>().SetNativeSize();
         }
         else {
-            One_U.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
-            Two_U.GetComponent<Image>().sprite = townsObtions[ObsticalThree];
-            Three_U.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            One_U.GetComponent<Image>().sprite = townsObtions[oneIndex];
+            Two_U.GetComponent<Image>().sprite = townsObtions[twoIndex];
+            Three_U.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_U.GetComponent<Image>().SetNativeSize();
             Two_U.GetComponent<Image>().SetNativeSize();
@@ -336,25 +336,25 @@ public class SantaRun : BaseMenu {
         obsticalThree.GetComponent<TweenPosition>().ResetAndPlay();
     }
     public void ObsticalFourGenerator() {
-        int ObsticalOne = Random.Range(0,3);
-        int ObsticalTwo = Random.Range(0,3);
-        int ObsticalThree = Random.Range(0,3);
+        int oneIndex = Random.Range(0,3);
+        int threeIndex = Random.Range(0,3);
+        int twoIndex = Random.Range(0,3);
         int tree = Random.Range(0,2);
         if (tree == 0) {
-            One_V.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
+            One_V.GetComponent<Image>().sprite = townsObtions[oneIndex];
             // The middle slot is always the single land sprite in this wave; only the outer slots
             // vary.
             Two_V.GetComponent<Image>().sprite = land;
-            Three_V.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            Three_V.GetComponent<Image>().sprite = townsObtions[threeIndex];
 
             One_V.GetComponent<Image>().SetNativeSize();
             Two_V.GetComponent<Image>().SetNativeSize();
             Three_V.GetComponent<Image>().SetNativeSize();
         }
         else if (tree == 1) {
-            One_V.GetComponent<Image>().sprite = treeObtions[ObsticalOne];
+            One_V.GetComponent<Image>().sprite = treeObtions[oneIndex];
             Two_V.GetComponent<Image>().sprite = land;
-            Three_V.GetComponent<Image>().sprite = townsObtions[ObsticalTwo];
+            Three_V.GetComponent<Image>().sprite = townsObtions[threeIndex];
             One_V.GetComponent<Image>().SetNativeSize();
             Two_V.GetComponent<Image>().SetNativeSize();
             Three_V.GetComponent<Image>().SetNativeSize();
@@ -367,8 +367,8 @@ public class SantaRun : BaseMenu {
         Singleton<SoundManager>.Instance.RandomohHoWatchOut(); 
     }
     public void ObsticalSevenGenerator() {
-        int ObsticalOne = Random.Range(0,3);
-        One_S.GetComponent<Image>().sprite = townsObtions[ObsticalOne];
+        int oneIndex = Random.Range(0,3);
+        One_S.GetComponent<Image>().sprite = townsObtions[oneIndex];
         One_S.GetComponent<Image>().SetNativeSize();
         for (int i =0; i < coinSeven.Length; i++) {
             coinSeven[i].SetActive(true);
