@@ -100,8 +100,8 @@ public class SantaHit : MonoBehaviour
                  SoundManager.Instance.RandomGettingHit();
                 GameManager.Instance.LifeCount -= 1;
                 heartArray[GameManager.Instance.LifeCount].transform.Find("life").gameObject.SetActive(false);
-                santa.GetComponent<BoxCollider2D>().enabled = false;
-                rainDeer.GetComponent<BoxCollider2D>().enabled = false;
+                santa.enabled = false;
+                rainDeer.enabled = false;
                 Debug.Log("Life Count in else : " + GameManager.Instance.LifeCount);
                 Debug.Log("Boom ... Game Over !!!");
                 // Freezes scaled time. The parallax moves per frame and ignores this, so its speed
