@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs one timed level: hold to climb, release to sink, with obstacles and coins spawned on a
+/// The stone age: hold to climb, release to sink, with obstacles and coins spawned on a
 /// fixed seven-step cycle that also saves the score.
 /// </summary>
 public class SantaRunOne : BaseMenu {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Second level: the same timed climb and sink, with a six-step spawn cycle and a single tilting
+/// The future age: the same timed climb and sink, with a six-step spawn cycle and a single tilting
 /// sprite instead of a following rig.
 /// </summary>
 public class SantaRunTwo : BaseMenu {
@@ -62,7 +62,7 @@ public class SantaRunTwo : BaseMenu {
 
 		Singleton<SoundManager>.Instance.StopBgs ();
 		Singleton<SoundManager>.Instance.PlayBackGround (4);
-		// Lives are set here in Start, not in Awake as in the first level.
+		// Lives are set here in Start, not in Awake as in the stone age.
 		Singleton<GameManager>.Instance.LifeCount = 3;
 
 		Debug.Log("Why it is not working ... ");
